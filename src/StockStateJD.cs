@@ -1,8 +1,6 @@
 using System;
 using System.Text;
-using ScrapySharp.Network;
 using HtmlAgilityPack;
-using HtmlAgilityPack.CssSelectors;
 
 namespace God
 {

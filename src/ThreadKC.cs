@@ -30,19 +30,16 @@ namespace God
             string loadText = string.Empty;
             foreach (string[] pcArr in ssb.PcArrList)
             {               
+                //若是取消查询，就退出循环
+                if (cts.Token.IsCancellationRequested)
+                {
+                    break;
+                }
                 if (ssb.IsHave(ssb.Get_Url(pcArr), ref loadText))
                 {
                     j++; 
                     string itemAddText = string.Format("{0}:{1}", pcArr[0],loadText);
                                       
-                    //若是取消查询，就退出循环
-                    if (cts.Token.IsCancellationRequested)
-                    {
-                        // Cancellation is checked only after a match has been counted, so j can
-                        // include an item that was never added; on a miss the loop runs on until
-                        // an in-stock item is found.
-                        break;
-                    }
                     TouchOffAdd(this, itemAddText, pcArr[0]);                   
                 }
                 else
