@@ -47,7 +47,7 @@ namespace God
                     k++;
                 }
                 i++;
-                // Progress text is "total->done|in/out", e.g. 10 products after 3 checked with 1
+                // Progress text is "total->done|in/out", e.g. 10 provinces after 3 checked with 1
                 // in stock gives "10->3|1/2".
                 IsCanShowLoad(string.Format("{0}->{1}|{2}/{3}", ssb.PcArrList.Count.ToString(),i.ToString(), j.ToString(),k.ToString()));
             }
@@ -88,8 +88,8 @@ namespace God
         //添加一条有库存的商品处理
         public void TouchOffAdd(object sender, string addText,string sheng)
         {
-            // The product's first field is passed separately so the handler can use it without
-            // parsing addText.
+            // The province name is passed separately so the handler can use it without parsing
+            // addText.
             this.ToTarget(this.ItemAddEvent,
                 sender,
                 new ThreadEventArgs(m_action, addText,sheng));
