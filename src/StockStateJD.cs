@@ -78,8 +78,7 @@ namespace God
         {
             // spid stays empty if the product page had no skuidkey, and the address is then built
             // without an item id.
-            string url = string.Format("http://st.3.cn/gds.html?skuid={0}&provinceid={1}&cityid={2}&isNew=1", spid, strProCityId[1], strProCityId[2]);
-            return url;
+            return string.Format("http://st.3.cn/gds.html?skuid={0}&provinceid={1}&cityid={2}&isNew=1", spid, strProCityId[1], strProCityId[2]);
         }
 
         //检测是否有货

@@ -49,11 +49,11 @@ namespace God
                 i++;
                 // Progress text is "total->done|in/out", e.g. 10 provinces after 3 checked with 1
                 // in stock gives "10->3|1/2".
-                IsCanShowLoad(string.Format("{0}->{1}|{2}/{3}", ssb.PcArrList.Count.ToString(),i.ToString(), j.ToString(),k.ToString()));
+                IsCanShowLoad(string.Format("{0}->{1}|{2}/{3}", ssb.PcArrList.Count, i, j, k));
             }
 
             //完成委托
-            IsCanShowLoad(string.Format("查询完毕|{0}/{1}", j.ToString(),k.ToString()));
+            IsCanShowLoad(string.Format("查询完毕|{0}/{1}", j, k));
         }
 
         /// <summary>
